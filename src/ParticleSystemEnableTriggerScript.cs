@@ -1,0 +1,37 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+[System.Serializable]
+public class ParticleSystemEnableTriggerScript : MonoBehaviour {
+	public object emitters;
+	
+	public virtual void Awake() {
+		// Emitters are collected once at load, so emitters added later are not toggled.
+		emitters = transform.parent.GetComponentsInChildren(typeof(ParticleEmitter));
+		setEmittersEnabled(false);
+	}
+	
+	/// <summary>
+	/// Emitters run only while the player is inside this trigger.
+	/// </summary>
+	public virtual void OnTriggerEnter(Collider other) {
+		if (other.gameObject.tag == "Player") {
+			setEmittersEnabled(true);
+		}
+	}
+	
+	public virtual void OnTriggerExit(Collider other) {
+		if (other.gameObject.tag == "Player") {
+			setEmittersEnabled(false);
+		}
+	}
+	
+	public virtual void setEmittersEnabled(bool enabled) {
+		foreach (ParticleEmitter em in (IEnumerable)emitters) {
+			em.enabled = enabled;
+		}
+	}
+	
+	public virtual void Main() {
+	}
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+[System.Serializable]
+public class RotateRandomlyOverTime : MonoBehaviour {
+	public float range;
+	public float somenumber;
+	public float someothernumber;
+	[System.NonSerialized]
+	public object RandomSpinX;
+	[System.NonSerialized]
+	public object RandomSpinY;
+	[System.NonSerialized]
+	public object RandomSpinZ;
+	[System.NonSerialized]
+	public Transform thisTransform;
+	
+	public virtual void Awake() {
+		// Each axis gets a fixed spin rate between -range and range; range 30 gives up to 30
+		// degrees per second.
+		RandomSpinX = Random.Range(range * -1, range);
+		RandomSpinY = Random.Range(range * -1, range);
+		RandomSpinZ = Random.Range(range * -1, range);
+		thisTransform = transform;
+	}
+	
+	public virtual void Update() {
+		// Scaled by deltaTime so the spin does not depend on frame rate.
+		thisTransform.Rotate(new Vector3((float)RandomSpinX, (float)RandomSpinY, (float)RandomSpinZ) * Time.deltaTime);
+	}
+	
+	public virtual void Main() {
+	}
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+[Serializable]
+public class SplashScreenScript : MonoBehaviour
+{
+	public int delay;
+
+	public bool delayOver;
+
+	public SplashScreenScript()
+	{
+		delay = 2;
+		delayOver = false;
+	}
+
+	public virtual void Update()
+	{
+		// A new coroutine starts each frame; after the first 2 second wait, later ones check keys
+		// at once.
+		StartCoroutine(WaitThenTryLoad());
+	}
+
+	public virtual IEnumerator WaitThenTryLoad()
+	{
+		if (!delayOver) yield return new WaitForSeconds(2);
+		delayOver = true;
+		if (Input.anyKey) Application.LoadLevel("white cubes");
+		yield break;
+	}
+
+	public virtual void Main()
+	{
+	}
+}
