@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine is one static world: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class World
+{
+	static World()
+	{
+		Host.AddScene("zero", () => { });
+		Host.AddScene("one", () => { });
+	}
+
+	/// <summary>
+	/// Empties the world by loading a bare scene.
+	/// </summary>
+	public static void Clear()
+	{
+		Application.LoadLevel("zero");
+		Host.Step();
+	}
+
+	public static void Run(int frames, params string[] keys)
+	{
+		for (int i = 0; i < frames; i++) Host.Step(keys);
+	}
+
+	public static GameObject Make(string name, Transform parent = null, Vector3 position = default)
+	{
+		GameObject obj = new GameObject(name);
+		obj.transform.parent = parent;
+		obj.transform.position = position;
+		return obj;
+	}
+
+	public static T Add<T>(this GameObject obj) where T : Component => (T)obj.AddComponent(typeof(T));
+
+	/// <summary>
+	/// What the action writes to stdout and stderr.
+	/// </summary>
+	public static string Output(Action action)
+	{
+		TextWriter stdout = Console.Out, stderr = Console.Error;
+		StringWriter written = new StringWriter();
+		Console.SetOut(written);
+		Console.SetError(written);
+		try { action(); }
+		finally { Console.SetOut(stdout); Console.SetError(stderr); }
+		return written.ToString();
+	}
+}
