@@ -30,11 +30,11 @@ public class FadeTests
 	{
 		World.Clear();
 		GameObject marker = World.Make("marker");
-		LevelLoadFade.FadeAndLoadLevel("one", (Texture2D)null, 0.1f);
+		LevelLoadFade.FadeAndLoadLevel("bare", (Texture2D)null, 0.1f);
 		Texture2D texture = (Texture2D)GameObject.Find("Fade").guiTexture.texture;
 		Assert.Equal(Color.white, texture.GetPixel(0, 0));
 		GUITexture gui = FadeOut(marker);
-		Assert.Equal("one", Application.loadedLevelName);
+		Assert.Equal("bare", Application.loadedLevelName);
 		FadeIn(gui);
 		Assert.False(texture);
 	}
@@ -45,10 +45,10 @@ public class FadeTests
 		World.Clear();
 		GameObject marker = World.Make("marker");
 		Texture2D texture = new Texture2D(1, 1);
-		LevelLoadFade.FadeAndLoadLevel(1, texture, 0.1f);
+		LevelLoadFade.FadeAndLoadLevel(2, texture, 0.1f);
 		GUITexture gui = FadeOut(marker);
 		Assert.Same(texture, gui.texture);
-		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal(2, Application.loadedLevel);
 		FadeIn(gui);
 		Assert.True(texture);
 	}

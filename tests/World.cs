@@ -10,8 +10,9 @@ static class World
 {
 	static World()
 	{
-		Host.AddScene("zero", () => { });
-		Host.AddScene("one", () => { });
+		Host.AddScene("splash", Program.Splash);
+		Host.AddScene("white cubes", Program.WhiteCubes);
+		Host.AddScene("bare", () => { });
 	}
 
 	/// <summary>
@@ -19,7 +20,13 @@ static class World
 	/// </summary>
 	public static void Clear()
 	{
-		Application.LoadLevel("zero");
+		Application.LoadLevel("bare");
+		Host.Step();
+	}
+
+	public static void Load(int scene)
+	{
+		Application.LoadLevel(scene);
 		Host.Step();
 	}
 
