@@ -27,10 +27,10 @@ public static class Program
 
 	public static void Splash()
 	{
-		Make("splash screen", null, 0, 0, 0).AddComponent(typeof(SplashScreenScript));
+		Make("splash screen").Add<SplashScreenScript>();
 	}
 
-	static GameObject Make(string name, GameObject parent, float x, float y, float z, float width = 1, float height = 1, float depth = 1)
+	public static GameObject Make(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, float width = 1, float height = 1, float depth = 1)
 	{
 		GameObject obj = new GameObject(name);
 		obj.transform.parent = parent ? parent.transform : null;
@@ -39,9 +39,12 @@ public static class Program
 		return obj;
 	}
 
-	static T Add<T>(GameObject obj) where T : Component => (T)obj.AddComponent(typeof(T));
+	public static T Add<T>(this GameObject obj) where T : Component => (T)obj.AddComponent(typeof(T));
 
-	static GameObject Box(string name, GameObject parent, float x, float y, float width, float height, bool isTrigger)
+	/// <summary>
+	/// A box collider, 4 deep.
+	/// </summary>
+	public static GameObject Box(string name, GameObject parent, float x, float y, float width, float height, bool isTrigger)
 	{
 		GameObject box = Make(name, parent, x, y, 0, width, height, 4);
 		Add<Collider>(box).isTrigger = isTrigger;
@@ -49,19 +52,19 @@ public static class Program
 	}
 
 	/// <summary>
-	/// The game: the player starts at x 0 on a floor that runs to x 40, passes the checkpoint at
-	/// 10 and the boost pad at 20, jumps the enemy at 30, and falls off the end onto the ending's
-	/// floor below.
+	/// The game: the player starts at x 0 on a floor that runs to x 40 and passes the checkpoint at
+	/// 10; the boost pad in the pit at 18 to 22 throws it out, it jumps the enemy at 30, and falls
+	/// off the end onto the ending's floor below.
 	/// </summary>
 	public static void WhiteCubes()
 	{
-		GameObject point = Make("point", null, 0, 0, 0);
-		GameObject levels = Make("levels", null, 0, 0, 0);
-		GameObject level = Make("level one", levels, 0, 0, 0);
+		GameObject point = Make("point");
+		GameObject levels = Make("levels");
+		GameObject level = Make("level one", levels);
 
 		GameObject playerObject = Make("player", levels, 0, 1, 0);
 		playerObject.tag = "Player";
-		GameObject model = Make("model", playerObject, 0, 0, 0);
+		GameObject model = Make("model", playerObject);
 		Add<Animation>(model);
 		Add<Renderer>(model);
 		AnchoredPointMaker pointMaker = Add<AnchoredPointMaker>(playerObject);
@@ -99,7 +102,9 @@ public static class Program
 		Add<TestScript>(cam);
 		Add<ReloadLevelOnRPress>(cam);
 
-		Box("floor", level, 17.5f, -0.5f, 45, 1, false);
+		Box("floor", level, 6.5f, -1.5f, 23, 3, false);
+		Box("pit floor", level, 20, -2.5f, 4, 1, false);
+		Box("far floor", level, 31, -1.5f, 18, 3, false);
 
 		GameObject checkpoint = Make("checkpoint", level, 10, 0, 0);
 		GameObject checkpointTrigger = Box("checkpoint-trigger", checkpoint, 0, 1, 1, 2, true);
@@ -109,12 +114,12 @@ public static class Program
 		glow.unActivatedSpeed = 30;
 		glow.activatedSpeed = 180;
 
-		GameObject boostPad = Box("boost pad", level, 20, 0.25f, 1, 0.5f, true);
+		GameObject boostPad = Box("boost pad", level, 20, -1.25f, 4, 1.5f, true);
 		Add<BoostPadScript>(boostPad).boostSpeed = 10;
 		Add<AudioSource>(boostPad);
-		Add<ParticleEmitter>(Make("splash", boostPad, 0, 0, 0));
+		Add<ParticleEmitter>(Make("splash", boostPad));
 
-		Box("enemy", level, 30, 0.25f, 1, 0.5f, true).tag = "Enemy";
+		Box("enemy", level, 30, 0.2f, 0.5f, 0.4f, true).tag = "Enemy";
 		Add<ParticleEmitter>(Make("death splash", level, 0, -20, 0));
 
 		Box("end floor", level, 50, -10.5f, 20, 1, false);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static Program;
 using Xunit;
 
 public class CameraTests
@@ -7,13 +8,13 @@ public class CameraTests
 	public void FollowsWithSpringAndClampedLookAheadUntilLocked()
 	{
 		World.Clear();
-		GameObject target = World.Make("target");
+		GameObject target = Make("target");
 		target.Add<VelocityComponent>().velocity = new Vector3(0.1f, 0, 0);
 		Rigidbody body = target.Add<Rigidbody>();
 		body.velocity = new Vector3(30, 0, 0);
 		body.isKinematic = true;
 		target.Add<CameraTargetAttributes>();
-		GameObject cam = World.Make("camera", null, new Vector3(0, 0, -15));
+		GameObject cam = Make("camera", null, 0, 0, -15);
 		cam.Add<Camera>();
 		cam.Add<CameraScrolling>().target = target.transform;
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static Program;
 using Xunit;
 
 /// <summary>
@@ -10,11 +11,11 @@ public class EngineRuleTests
 	public void ActivationIsTheObjectsOwnFlag()
 	{
 		World.Clear();
-		GameObject parent = World.Make("parent");
+		GameObject parent = Make("parent");
 		parent.active = false;
-		GameObject child = World.Make("child", parent.transform);
+		GameObject child = Make("child", parent);
 		child.Add<VelocityComponent>().velocity = new Vector3(1, 0, 0);
-		GameObject off = World.Make("off");
+		GameObject off = Make("off");
 		off.Add<VelocityComponent>().velocity = new Vector3(1, 0, 0);
 		off.active = false;
 
@@ -33,13 +34,13 @@ public class EngineRuleTests
 	public void CoroutinesWaitAndDestroyedObjectsAreNull()
 	{
 		World.Clear();
-		GameObject player = World.Make("player");
+		GameObject player = Make("player");
 		player.tag = "Player";
 		Collider touch = player.Add<Collider>();
-		GameObject cube = World.Make("huge cube");
+		GameObject cube = Make("huge cube");
 		cube.Add<Rigidbody>();
-		GameObject spaceCubes = World.Make("space cubes");
-		WakeHugeBadBgCubeScript waker = World.Make("waker").Add<WakeHugeBadBgCubeScript>();
+		GameObject spaceCubes = Make("space cubes");
+		WakeHugeBadBgCubeScript waker = Make("waker").Add<WakeHugeBadBgCubeScript>();
 		waker.hugeBgCube = cube;
 		waker.spaceCubes = spaceCubes;
 		waker.initialYVelocity = 3;
@@ -58,7 +59,7 @@ public class EngineRuleTests
 	public void NewScriptsAreSerializedAndGetTheirRequiredComponents()
 	{
 		World.Clear();
-		GameObject player = World.Make("player");
+		GameObject player = Make("player");
 		PlatformerController controller = player.Add<PlatformerController>();
 		Assert.NotNull(player.GetComponent<CharacterController>());
 		Assert.True(controller.movement != null && controller.jump.enabled);
@@ -70,7 +71,7 @@ public class EngineRuleTests
 	public void AMessageWithoutAReceiverIsAnErrorUnlessNotRequired()
 	{
 		World.Clear();
-		GameObject obj = World.Make("obj");
+		GameObject obj = Make("obj");
 		obj.Add<TestScript>();
 		Assert.Contains("SendMessage SetShouldBeActive has no receiver!", World.Output(() => obj.SendMessage("SetShouldBeActive", true)));
 		Assert.Equal("", World.Output(() => obj.SendMessage("DidLand", SendMessageOptions.DontRequireReceiver)));

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static Program;
 using Xunit;
 
 public class FadeTests
@@ -29,7 +30,7 @@ public class FadeTests
 	public void NoTextureFadesWhiteLoadsByNameAndDestroysItsTexture()
 	{
 		World.Clear();
-		GameObject marker = World.Make("marker");
+		GameObject marker = Make("marker");
 		LevelLoadFade.FadeAndLoadLevel("bare", (Texture2D)null, 0.1f);
 		Texture2D texture = (Texture2D)GameObject.Find("Fade").guiTexture.texture;
 		Assert.Equal(Color.white, texture.GetPixel(0, 0));
@@ -43,7 +44,7 @@ public class FadeTests
 	public void TextureFadeLoadsByIndexAndKeepsTheTexture()
 	{
 		World.Clear();
-		GameObject marker = World.Make("marker");
+		GameObject marker = Make("marker");
 		Texture2D texture = new Texture2D(1, 1);
 		LevelLoadFade.FadeAndLoadLevel(2, texture, 0.1f);
 		GUITexture gui = FadeOut(marker);

@@ -1,13 +1,14 @@
 using UnityEngine;
+using static Program;
 using Xunit;
 
 public class PropTests
 {
-	static GameObject Anchored(string name, Transform level, Vector3 position)
+	static GameObject Anchored(string name, Transform level, float x, float y, float z)
 	{
-		GameObject obj = World.Make(name, null, position);
+		GameObject obj = Make(name, null, x, y, z);
 		AnchoredPointMaker maker = obj.Add<AnchoredPointMaker>();
-		maker.justAPointPrefab = World.Make("point");
+		maker.justAPointPrefab = Make("point");
 		maker.levelRoot = level.gameObject;
 		return obj;
 	}
@@ -16,8 +17,8 @@ public class PropTests
 	public void JitterCyclesItsOffsetsAroundAnAnchorThatMovesWithTheLevel()
 	{
 		World.Clear();
-		GameObject level = World.Make("level");
-		GameObject fly = Anchored("fly", level.transform, new Vector3(1, 1, 0));
+		GameObject level = Make("level");
+		GameObject fly = Anchored("fly", level.transform, 1, 1, 0);
 		fly.Add<Jitter>().randomJitterRange = 0.1f;
 
 		Host.Step();
@@ -38,8 +39,8 @@ public class PropTests
 	public void LockZFollowsTheAnchorsZAndLeavesXAndYFree()
 	{
 		World.Clear();
-		GameObject level = World.Make("level");
-		GameObject prop = Anchored("prop", level.transform, new Vector3(0, 0, 5));
+		GameObject level = Make("level");
+		GameObject prop = Anchored("prop", level.transform, 0, 0, 5);
 		prop.Add<LockZ>();
 		Host.Step();
 		prop.transform.position = new Vector3(3, 4, 9);
@@ -52,7 +53,7 @@ public class PropTests
 	public void RotateRandomlyOverTimeSpinsAtItsRandomRates()
 	{
 		World.Clear();
-		RotateRandomlyOverTime spinner = World.Make("spinner").Add<RotateRandomlyOverTime>();
+		RotateRandomlyOverTime spinner = Make("spinner").Add<RotateRandomlyOverTime>();
 		spinner.range = 30;
 		Host.Step();
 		Vector3 rates = new Vector3((float)spinner.RandomSpinX, (float)spinner.RandomSpinY, (float)spinner.RandomSpinZ);
@@ -64,7 +65,7 @@ public class PropTests
 	public void VelocityIsAddedEachFrameAndZeroZPinsZ()
 	{
 		World.Clear();
-		GameObject prop = World.Make("prop", null, new Vector3(0, 0, 4));
+		GameObject prop = Make("prop", null, 0, 0, 4);
 		prop.Add<VelocityComponent>().velocity = new Vector3(0.5f, 0, 1);
 		prop.Add<ZeroZPosition>();
 		World.Run(3);
@@ -75,9 +76,9 @@ public class PropTests
 	public void DetachFromParentLeavesItsParentWhereItStands()
 	{
 		World.Clear();
-		GameObject parent = World.Make("parent", null, new Vector3(1, 1, 1));
+		GameObject parent = Make("parent", null, 1, 1, 1);
 		parent.transform.localScale = new Vector3(2, 2, 2);
-		GameObject child = World.Make("child", parent.transform, new Vector3(3, 3, 3));
+		GameObject child = Make("child", parent, 1, 1, 1);
 		child.Add<DetachFromParentScript>();
 		Host.Step();
 		Assert.Null(child.transform.parent);

@@ -1,5 +1,6 @@
 using System.Text.RegularExpressions;
 using UnityEngine;
+using static Program;
 using Xunit;
 
 public class SnowAndIconTests
@@ -8,9 +9,9 @@ public class SnowAndIconTests
 	public void SnowSizesParticlesByWorldScaleAndClearsThemOnScale()
 	{
 		World.Clear();
-		GameObject world = World.Make("world");
+		GameObject world = Make("world");
 		world.transform.localScale = new Vector3(2, 2, 2);
-		GameObject snow = World.Make("snow", world.transform);
+		GameObject snow = Make("snow", world);
 		ParticleEmitter emitter = snow.Add<ParticleEmitter>();
 		emitter.maxSize = 0.5f;
 		emitter.maxEnergy = 3;
@@ -27,7 +28,7 @@ public class SnowAndIconTests
 	public void SkullIconsAreDrawnWhereTheEditorAsks()
 	{
 		World.Clear();
-		GameObject skull = World.Make("skull", null, new Vector3(1, 2, 3));
+		GameObject skull = Make("skull", null, 1, 2, 3);
 		skull.Add<DrawSkullGizmo>();
 		skull.Add<DeathTrigger>();
 		string drawn = World.Output(() => skull.SendMessage("OnDrawGizmos"));

@@ -35,16 +35,6 @@ static class World
 		for (int i = 0; i < frames; i++) Host.Step(keys);
 	}
 
-	public static GameObject Make(string name, Transform parent = null, Vector3 position = default)
-	{
-		GameObject obj = new GameObject(name);
-		obj.transform.parent = parent;
-		obj.transform.position = position;
-		return obj;
-	}
-
-	public static T Add<T>(this GameObject obj) where T : Component => (T)obj.AddComponent(typeof(T));
-
 	/// <summary>
 	/// What the action writes to stdout and stderr.
 	/// </summary>
