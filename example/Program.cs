@@ -123,7 +123,7 @@ public static class Program
 		Add<ParticleEmitter>(Make("death splash", level, 0, -20, 0));
 
 		Box("end floor", level, 50, -10.5f, 20, 1, false);
-		Add<EndGameEvent>(Box("end game", level, 50, -9.5f, 20, 1, true)).playerCamera = cam;
+		Add<EndGameEvent>(Box("end game", level, 50, -10, 20, 0.2f, true)).playerCamera = cam;
 		GameObject ending = Box("ending", level, 0, -6, 10, 2, true);
 		Add<EndingTriggerScript>(ending).cam = cam.transform;
 		player.timesDiedText = Add<TextMesh>(Make("times died", ending, 0, 0.5f, 0));

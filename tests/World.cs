@@ -30,6 +30,30 @@ static class World
 		Host.Step();
 	}
 
+	/// <summary>
+	/// Loads "white cubes" and lets the player land.
+	/// </summary>
+	public static PlatformerController Game()
+	{
+		Load(1);
+		Run(20);
+		return Player;
+	}
+
+	public static PlatformerController Player => GameObject.Find("player").GetComponent<PlatformerController>();
+	public static GameObject Level => GameObject.Find("/levels/level one");
+
+	public static void Teleport(float x, float y) => Player.transform.position = new Vector3(x, y, 0);
+
+	/// <summary>
+	/// Puts the player inside the box and runs a frame.
+	/// </summary>
+	public static void Visit(GameObject box)
+	{
+		Player.transform.position = box.transform.position;
+		Host.Step();
+	}
+
 	public static void Run(int frames, params string[] keys)
 	{
 		for (int i = 0; i < frames; i++) Host.Step(keys);
