@@ -71,7 +71,9 @@ namespace UnityEngine
 			if (levelToLoad >= 0) Load();
 		}
 
-		static List<MonoBehaviour> Scripts() => objects.Where(o => o.active).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+		// The components of type T on active objects.
+		internal static List<T> Active<T>() => objects.Where(o => o.active).SelectMany(o => o.components.OfType<T>()).ToList();
+		static List<MonoBehaviour> Scripts() => Active<MonoBehaviour>();
 
 		static void Run(string method)
 		{

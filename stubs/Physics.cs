@@ -80,7 +80,7 @@ namespace UnityEngine
 		// Pairs that touched in the last step, each in both orders.
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		internal static List<Collider> Colliders() => Host.objects.Where(o => o.active).SelectMany(o => o.components.OfType<Collider>()).ToList();
+		internal static List<Collider> Colliders() => Host.Active<Collider>();
 
 		// How far two boxes overlap on each axis; they touch when all three are positive.
 		internal static Vector3 Overlap(Collider a, Collider b)
@@ -103,7 +103,7 @@ namespace UnityEngine
 		/// </summary>
 		internal static void Step()
 		{
-			foreach (Rigidbody body in Host.objects.Where(o => o.active).SelectMany(o => o.components.OfType<Rigidbody>()).ToList())
+			foreach (Rigidbody body in Host.Active<Rigidbody>())
 				if (!body.isKinematic) body.transform.position = body.transform.position + body.velocity * Time.deltaTime;
 			List<Collider> colliders = Colliders();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
