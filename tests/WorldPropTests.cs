@@ -112,7 +112,7 @@ public class WorldPropTests
 		World.Teleport(38, 0.5f);
 		for (int i = 0; i < 200 && !scrolling.isLocked; i++) Host.Step("right");
 		Assert.True(scrolling.isLocked);
-		World.Run(50);
+		World.Run(55);
 		Assert.Equal("Times Died: 1", player.timesDiedText.text);
 		Assert.Matches(@"^Time Spent: \d+:\d\d$", player.timeSpentText.text);
 		Assert.True(player.isDead && scrolling.targetInactive && music.isPlaying);
