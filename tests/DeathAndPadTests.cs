@@ -73,15 +73,13 @@ public class DeathAndPadTests
 	[Fact]
 	public void TheBoostPadThrowsThePlayerUpAndReleasingJumpDoesNotCutIt()
 	{
-		PlatformerController player = World.Game();
+		World.Game();
 		GameObject pad = GameObject.Find("boost pad");
 		World.Teleport(20, 0.5f);
 		Host.Step();
 		World.Run(14, "space");
 		Assert.True(pad.audio.isPlaying);
 		Assert.Equal(1, GameObject.Find("splash").particleEmitter.particleCount);
-		float top = 0;
-		for (int i = 0; i < 30; i++, Host.Step()) top = System.Math.Max(top, player.transform.position.y);
-		Assert.True(top > 2);
+		Assert.True(World.Top(30) > 2);
 	}
 }

@@ -5,17 +5,6 @@ using static Program;
 
 public class PlayerTests
 {
-	static float Top(int frames, params string[] keys)
-	{
-		float top = float.MinValue;
-		for (int i = 0; i < frames; i++)
-		{
-			Host.Step(keys);
-			top = Math.Max(top, World.Player.transform.position.y);
-		}
-		return top;
-	}
-
 	[Fact]
 	public void RightRunsAndJumpJumpsOnceUntilLanding()
 	{
@@ -48,7 +37,7 @@ public class PlayerTests
 	{
 		World.Game();
 		Box("ceiling", World.Level, 0, 2, 4, 1, false);
-		Assert.Equal(1, Top(30, "space"), 2);
+		Assert.Equal(1, World.Top(30, "space"), 2);
 	}
 
 	[Fact]
@@ -56,10 +45,10 @@ public class PlayerTests
 	{
 		World.Game();
 		World.Teleport(0, 0.6f);
-		Assert.True(Top(30, "space") > 1.2f);
+		Assert.True(World.Top(30, "space") > 1.2f);
 		World.Run(30);
 		Host.Step("space");
-		Assert.True(Top(30) < 1);
+		Assert.True(World.Top(30) < 1);
 	}
 
 	[Fact]

@@ -60,6 +60,20 @@ static class World
 	}
 
 	/// <summary>
+	/// Runs the frames and gives the player's highest y.
+	/// </summary>
+	public static float Top(int frames, params string[] keys)
+	{
+		float top = float.MinValue;
+		for (int i = 0; i < frames; i++)
+		{
+			Host.Step(keys);
+			top = Math.Max(top, Player.transform.position.y);
+		}
+		return top;
+	}
+
+	/// <summary>
 	/// What the action writes to stdout and stderr.
 	/// </summary>
 	public static string Output(Action action)
