@@ -29,7 +29,7 @@ public class CameraScrolling : MonoBehaviour {
     public void Awake() {
 		float cameraToTargetZDistance = transform.position.z - target.transform.position.z;
         // set the distance target so that the camera is looking at exactly where it is currently
-        distance = target.position.z - cameraToTargetZDistance;
+        distance = cameraToTargetZDistance * -1;
 		idealDistance = distance;
     }
 	
@@ -87,7 +87,7 @@ public class CameraScrolling : MonoBehaviour {
 			maxLookAhead = targetAttributes.maxLookAhead;
 		}
 		
-		Vector3 position = target.position + new Vector3(0, heightOffset, (distance * -1));
+		Vector3 position = target.position + new Vector3(0, heightOffset, (distance * distanceModifier * -1));
 		
 		Vector3 velocity = Vector3.zero;
 		var targetRigidBody = (Rigidbody)target.GetComponent(typeof(Rigidbody));
