@@ -12,9 +12,9 @@ public class EndGameEvent : MonoBehaviour
 		{
 			other.SendMessage("OnEndGame");
 			playerCamera.SendMessage("OnEndGame");
+			// Only the player uses it up; anything else passes through.
+			this.gameObject.active = false;
 		}
-		// Runs for any collider, so the first thing to touch it, player or not, uses it up.
-		this.gameObject.active = false;
 	}
 
 	public virtual void Main()

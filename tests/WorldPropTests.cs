@@ -104,6 +104,7 @@ public class WorldPropTests
 	public void TheEndingShowsTheScoreThenTheCameraDriftsAndTheGameFadesToTheSplash()
 	{
 		PlatformerController player = World.Game();
+		Box("crate", World.Level, 58, -9.5f, 1, 1, false).Add<Rigidbody>();
 		Host.Step("k");
 		World.Run(60);
 		GameObject cam = GameObject.Find("camera");
