@@ -18,7 +18,7 @@ public class WakeHugeBadBgCubeScript : MonoBehaviour {
 		// entered makes this fire only once, even if the player re-enters during the wait.
 		if (other.gameObject.tag == "Player" && !entered) {
 			entered = true;
-			hugeBgCube.rigidbody.velocity = new Vector3(initialYVelocity, 0, 0);
+			hugeBgCube.rigidbody.velocity = new Vector3(0, initialYVelocity, 0);
 			// Both objects are destroyed together when the delay ends.
 			yield return new WaitForSeconds(timeBeforeBgDestroyed);
 			Destroy(hugeBgCube);

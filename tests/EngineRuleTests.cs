@@ -47,7 +47,7 @@ public class EngineRuleTests
 		waker.timeBeforeBgDestroyed = 0.5f;
 
 		waker.SendMessage("OnTriggerEnter", touch);
-		Assert.Equal(3, cube.rigidbody.velocity.x);
+		Assert.Equal(3, cube.rigidbody.velocity.y);
 		World.Run(20);
 		Assert.True(cube && spaceCubes);
 		World.Run(10);

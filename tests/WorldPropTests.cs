@@ -67,7 +67,7 @@ public class WorldPropTests
 		Assert.False(cube);
 		Assert.True(renamed);
 		World.Visit(waker.gameObject);
-		Assert.Equal(3, huge.rigidbody.velocity.x);
+		Assert.Equal(3, huge.rigidbody.velocity.y);
 		World.Run(30);
 		Assert.False(huge || renamed);
 	}
