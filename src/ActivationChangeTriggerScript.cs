@@ -4,10 +4,10 @@ public class ActivationChangeTriggerScript : MonoBehaviour {
 	public virtual void OnTriggerEnter(Collider other) {
 		if (other.gameObject.tag == "Player") {
 			print("starting the activatinDeactivation");
-			// Level one is switched off before level two is switched on; Find takes absolute scene
-			// paths.
+			// Level one is switched off before level two is switched on; Find skips inactive
+			// objects, so level two is looked up among the children of levels.
 			ActivateAllChildren(false, GameObject.Find("/levels/level one").gameObject);
-			ActivateAllChildren(true, GameObject.Find("/levels/level two").gameObject);
+			ActivateAllChildren(true, GameObject.Find("/levels").transform.Find("level two").gameObject);
 		}
 	}
 	

@@ -17,7 +17,7 @@ public class SectionTests
 		PlatformerController player = World.Game();
 		GameObject one = World.Level, floor = GameObject.Find("floor");
 		GameObject two = Make("level two", player.levels), block = Make("block", two), inner = Make("inner", block);
-		block.active = inner.active = false;
+		two.active = block.active = inner.active = false;
 		GameObject transition = Make("level transition one to two", player.levels), part = Make("part", transition);
 		GameObject lamp = Make("lamp", player.levels);
 		GameObject swap = Zone<ActivateObjectTrigger>("swap", 100);
