@@ -17,14 +17,14 @@ public class SplashScreenScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// A new coroutine starts each frame; after the first 2 second wait, later ones check keys
-		// at once.
+		// A new coroutine starts each frame; after the first wait of delay seconds, later ones
+		// check keys at once.
 		StartCoroutine(WaitThenTryLoad());
 	}
 
 	public virtual IEnumerator WaitThenTryLoad()
 	{
-		if (!delayOver) yield return new WaitForSeconds(2);
+		if (!delayOver) yield return new WaitForSeconds(delay);
 		delayOver = true;
 		if (Input.anyKey) Application.LoadLevel("white cubes");
 		yield break;
