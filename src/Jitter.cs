@@ -28,17 +28,17 @@ public class Jitter : MonoBehaviour
 
   public void Awake()
   {
-    var APM = this.gameObject.GetComponent("AnchoredPointMaker");
-    anchoredPoint = ((Transform)global::Boo.Lang.Runtime.RuntimeServices.Coerce(global::Boo.Lang.Runtime.RuntimeServices.GetProperty(global::Boo.Lang.Runtime.RuntimeServices.Invoke(APM, "MakeAnchoredPoint", (new System.Object[0] as System.Object[])), "transform") as System.Object, typeof(Transform)));
+    var anchoredPointMaker = (AnchoredPointMaker)this.gameObject.GetComponent("AnchoredPointMaker");
+    anchoredPoint = anchoredPointMaker.MakeAnchoredPoint().transform;
 
-    for (int i = 0; i < (numberOfJitterPoints); i = checked(((int)(i)) + 1))
+    for (int i = 0; i < numberOfJitterPoints; i++)
     {
       // Random.Range with float arguments returns a value between them whatever their order, so
       // each axis offset lies within plus or minus randomJitterRange. With 0.1 that is roughly
       // -0.1 to 0.1.
-      var x = Random.Range(randomJitterRange, (randomJitterRange * -1));
-      var y = Random.Range(randomJitterRange, (randomJitterRange * -1));
-      var z = Random.Range(randomJitterRange, (randomJitterRange * -1));
+      var x = Random.Range(randomJitterRange, -randomJitterRange);
+      var y = Random.Range(randomJitterRange, -randomJitterRange);
+      var z = Random.Range(randomJitterRange, -randomJitterRange);
       jitterPoints[i] = new float[] {
         x,
         y,
@@ -50,21 +50,14 @@ public class Jitter : MonoBehaviour
   public void Update()
   {
     var AP = anchoredPoint.position;
-    // Each entry is a float[3] of x, y, z offsets that is read through Boo runtime slicing and
-    // added to the anchor's position.
-    var JP = jitterPoints[currentJitterPoint];
-    transform.position = new UnityEngine.Vector3(global::Boo.Lang.Runtime.RuntimeServices.UnboxSingle(global::Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", AP.x, global::Boo.Lang.Runtime.RuntimeServices.GetSlice(JP, "", new System.Object[] {
-              ((System.Object)(0))
-            }) as System.Object)), global::Boo.Lang.Runtime.RuntimeServices.UnboxSingle(global::Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", AP.y, global::Boo.Lang.Runtime.RuntimeServices.GetSlice(JP, "", new System.Object[] {
-            ((System.Object)(1))
-          }) as System.Object)), global::Boo.Lang.Runtime.RuntimeServices.UnboxSingle(global::Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", AP.z, global::Boo.Lang.Runtime.RuntimeServices.GetSlice(JP, "", new System.Object[] {
-        ((System.Object)(2))
-      }) as System.Object)));
-    currentJitterPoint = checked(((int)(currentJitterPoint)) + 1);
+    // Each entry is a float[3] of x, y, z offsets that is added to the anchor's position.
+    var JP = (float[])jitterPoints[currentJitterPoint];
+    transform.position = new Vector3(AP.x + JP[0], AP.y + JP[1], AP.z + JP[2]);
+    currentJitterPoint++;
 
     // Wrapping at numberOfJitterPoints replays the same offsets in a fixed cycle. With 10 points
     // the index runs 0 through 9 and then returns to 0.
-    if (!((currentJitterPoint < (numberOfJitterPoints))))
+    if (currentJitterPoint >= numberOfJitterPoints)
       currentJitterPoint = 0;
 
   }
