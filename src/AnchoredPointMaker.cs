@@ -14,8 +14,7 @@ public class AnchoredPointMaker : MonoBehaviour
 	/// </summary>
 	public virtual GameObject MakeAnchoredPoint()
 	{
-		GameObject instance = null;
-		instance = ((GameObject)Instantiate(justAPointPrefab));
+		GameObject instance = (GameObject)Instantiate(justAPointPrefab);
 		instance.transform.parent = levelRoot.transform;
 		instance.transform.position = this.transform.position;
 		return instance;
@@ -26,8 +25,7 @@ public class AnchoredPointMaker : MonoBehaviour
 	/// </summary>
 	public virtual GameObject MakeAnchoredPoint(Vector3 instancePoint)
 	{
-		GameObject instance = null;
-		instance = ((GameObject)Instantiate(justAPointPrefab, instancePoint, Quaternion.identity));
+		GameObject instance = (GameObject)Instantiate(justAPointPrefab, instancePoint, Quaternion.identity);
 		instance.transform.parent = levelRoot.transform;
 		return instance;
 	}

@@ -7,7 +7,7 @@ public class BoostPadScript : MonoBehaviour {
 		if (other.gameObject.tag == "Player") {
 			// Requires a PlatformerController on the player and a child named splash here.
 			other.GetComponent<PlatformerController>().ForceJump(boostSpeed);
-			(transform.Find("splash")).particleEmitter.Emit();
+			transform.Find("splash").particleEmitter.Emit();
 			audio.Play();
 		}
 	}

@@ -52,8 +52,8 @@ public class FlyBounce : MonoBehaviour
         // Saves the current velocity so Go can restore it when the world grows again.
         xVel = rigidbody.velocity.x;
 	    yVel = rigidbody.velocity.y;
-        rigidbody.velocity = new Vector3((float)0, rigidbody.velocity.y, rigidbody.velocity.z);
-        rigidbody.velocity = new Vector3(rigidbody.velocity.x, (float)0, rigidbody.velocity.z);
+        rigidbody.velocity = new Vector3(0, rigidbody.velocity.y, rigidbody.velocity.z);
+        rigidbody.velocity = new Vector3(rigidbody.velocity.x, 0, rigidbody.velocity.z);
         alive = false;
         foreach (Transform child in transform) { child.renderer.enabled = false; }
     }

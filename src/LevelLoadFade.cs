@@ -16,7 +16,7 @@ public class LevelLoadFade : MonoBehaviour
 		// GUITexture positions are viewport based, so 0.5,0.5 centres it; z 1000 draws it above
 		// other GUI textures.
 		fadeObj.transform.position = new Vector3(0.5f, 0.5f, 1000);
-		fadeObj.guiTexture.texture = (Texture)fadeTexture;
+		fadeObj.guiTexture.texture = fadeTexture;
 		LevelLoadFade fade = (LevelLoadFade)fadeObj.GetComponent(typeof(LevelLoadFade));
 		fade.StartCoroutine(fade.DoFade(level, fadeLength, false));
 	}
@@ -30,7 +30,7 @@ public class LevelLoadFade : MonoBehaviour
 		fadeObj.AddComponent(typeof(LevelLoadFade));
 		fadeObj.AddComponent(typeof(GUITexture));
 		fadeObj.transform.position = new Vector3(0.5f, 0.5f, 1000);
-		fadeObj.guiTexture.texture = (Texture)fadeTexture;
+		fadeObj.guiTexture.texture = fadeTexture;
 		// The texture must survive the scene load; DoFade destroys it at the end.
 		UnityEngine.Object.DontDestroyOnLoad(fadeTexture);
 		LevelLoadFade fade = (LevelLoadFade)fadeObj.GetComponent(typeof(LevelLoadFade));

@@ -7,7 +7,7 @@ public class LightSpaceCubeScript : MonoBehaviour {
 	/// One push at load rather than a steady lift.
 	/// </summary>
 	public virtual void Awake() {
-		(rigidbody).AddForce((Vector3.up) * upForceConstant);
+		rigidbody.AddForce(Vector3.up * upForceConstant);
 	}
 	
 	public virtual void Main() {

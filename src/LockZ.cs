@@ -11,7 +11,7 @@ public class LockZ : MonoBehaviour
 	{
 		// Needs an AnchoredPointMaker on this object; the anchor is parented to the level, so its
 		// z follows level scaling.
-		AnchoredPointMaker anchoredPointMaker = ((AnchoredPointMaker)this.gameObject.GetComponent("AnchoredPointMaker"));
+		AnchoredPointMaker anchoredPointMaker = (AnchoredPointMaker)this.gameObject.GetComponent("AnchoredPointMaker");
 		anchoredPoint = anchoredPointMaker.MakeAnchoredPoint().transform;
 	}
 

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 [System.Serializable]
 public class ParticleSystemEnableTriggerScript : MonoBehaviour {
-	public object emitters;
+	public Component[] emitters;
 	
 	public virtual void Awake() {
 		// Emitters are collected once at load, so emitters added later are not toggled.
@@ -27,7 +27,7 @@ public class ParticleSystemEnableTriggerScript : MonoBehaviour {
 	}
 	
 	public virtual void setEmittersEnabled(bool enabled) {
-		foreach (ParticleEmitter em in (IEnumerable)emitters) {
+		foreach (ParticleEmitter em in emitters) {
 			em.enabled = enabled;
 		}
 	}

@@ -14,7 +14,7 @@ public class RotateCheckpointGlow : MonoBehaviour
 	public virtual void Update()
 	{
 		// Speeds are degrees per second around y, as they are multiplied by deltaTime.
-		if (activated) this.transform.Rotate((new Vector3((float)0, activatedSpeed, (float)0)) * (Time.deltaTime)); else this.transform.Rotate((new Vector3((float)0, unActivatedSpeed, (float)0)) * (Time.deltaTime));
+		if (activated) this.transform.Rotate(new Vector3(0, activatedSpeed, 0) * Time.deltaTime); else this.transform.Rotate(new Vector3(0, unActivatedSpeed, 0) * Time.deltaTime);
 	}
 
 	/// <summary>

@@ -5,11 +5,11 @@ public class RotateRandomlyOverTime : MonoBehaviour {
 	public float somenumber;
 	public float someothernumber;
 	[System.NonSerialized]
-	public object RandomSpinX;
+	public float RandomSpinX;
 	[System.NonSerialized]
-	public object RandomSpinY;
+	public float RandomSpinY;
 	[System.NonSerialized]
-	public object RandomSpinZ;
+	public float RandomSpinZ;
 	[System.NonSerialized]
 	public Transform thisTransform;
 	
@@ -24,7 +24,7 @@ public class RotateRandomlyOverTime : MonoBehaviour {
 	
 	public virtual void Update() {
 		// Scaled by deltaTime so the spin does not depend on frame rate.
-		thisTransform.Rotate(new Vector3((float)RandomSpinX, (float)RandomSpinY, (float)RandomSpinZ) * Time.deltaTime);
+		thisTransform.Rotate(new Vector3(RandomSpinX, RandomSpinY, RandomSpinZ) * Time.deltaTime);
 	}
 	
 	public virtual void Main() {

@@ -56,7 +56,7 @@ public class PropTests
 		RotateRandomlyOverTime spinner = Make("spinner").Add<RotateRandomlyOverTime>();
 		spinner.range = 30;
 		Host.Step();
-		Vector3 rates = new Vector3((float)spinner.RandomSpinX, (float)spinner.RandomSpinY, (float)spinner.RandomSpinZ);
+		Vector3 rates = new Vector3(spinner.RandomSpinX, spinner.RandomSpinY, spinner.RandomSpinZ);
 		foreach (float rate in new[] { rates.x, rates.y, rates.z }) Assert.InRange(rate, -30, 30);
 		Assert.Equal(Quaternion.Euler(rates * 0.02f), spinner.transform.rotation);
 	}
