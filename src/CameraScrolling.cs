@@ -29,7 +29,7 @@ public class CameraScrolling : MonoBehaviour {
     public void Awake() {
 		float cameraToTargetZDistance = transform.position.z - target.transform.position.z;
         // set the distance target so that the camera is looking at exactly where it is currently
-        distance = cameraToTargetZDistance * -1;
+        distance = -cameraToTargetZDistance;
 		idealDistance = distance;
     }
 	
@@ -87,7 +87,7 @@ public class CameraScrolling : MonoBehaviour {
 			maxLookAhead = targetAttributes.maxLookAhead;
 		}
 		
-		Vector3 position = target.position + new Vector3(0, heightOffset, (distance * distanceModifier * -1));
+		Vector3 position = target.position + new Vector3(0, heightOffset, -distance * distanceModifier);
 		
 		Vector3 velocity = Vector3.zero;
 		var targetRigidBody = (Rigidbody)target.GetComponent(typeof(Rigidbody));
@@ -101,8 +101,8 @@ public class CameraScrolling : MonoBehaviour {
 		
 		// Look-ahead is clamped per axis. A velocity of 30 times 0.15 gives 4.5, which is clamped
 		// to 3 when maxLookAhead is 3.
-		cameraLookAheadVelocity.x = Mathf.Clamp(cameraLookAheadVelocity.x, (maxLookAhead.x * -1), maxLookAhead.x);
-		cameraLookAheadVelocity.y = Mathf.Clamp(cameraLookAheadVelocity.y, (maxLookAhead.y * -1), maxLookAhead.y);
+		cameraLookAheadVelocity.x = Mathf.Clamp(cameraLookAheadVelocity.x, -maxLookAhead.x, maxLookAhead.x);
+		cameraLookAheadVelocity.y = Mathf.Clamp(cameraLookAheadVelocity.y, -maxLookAhead.y, maxLookAhead.y);
 		cameraLookAheadVelocity.z = 0;
 		
 		position += cameraLookAheadVelocity;

@@ -233,11 +233,11 @@ public class PlatformerController : MonoBehaviour {
 		bool jumpButton = Input.GetButton ("Jump");
 			
 		if(controller.isGrounded)
-			movement.verticalSpeed = movement.gravity * -1 * Time.deltaTime;
+			movement.verticalSpeed = -movement.gravity * Time.deltaTime;
 		else
 			movement.verticalSpeed -= movement.gravity * Time.deltaTime;
 			
-		movement.verticalSpeed = Mathf.Max (movement.verticalSpeed, movement.maxFallSpeed * -1);
+		movement.verticalSpeed = Mathf.Max (movement.verticalSpeed, -movement.maxFallSpeed);
 		
 		// Forced jumps cannot be cut short by releasing the button.
 		if (Input.GetButtonUp("Jump") && movement.verticalSpeed > 0 && !jump.forceJumpLastJump) {
@@ -364,7 +364,7 @@ public class PlatformerController : MonoBehaviour {
 	public void ForceCollisionCheck() {
 		// Two opposite 0.001 moves refresh collisionFlags with no net displacement unless blocked.
 		controller.Move(new Vector3(0.001f, 0, 0));
-		controller.Move(new Vector3(0.001f * -1, 0, 0));
+		controller.Move(new Vector3(-0.001f, 0, 0));
 	}
 	
 	public void Update() {
@@ -432,7 +432,7 @@ public class PlatformerController : MonoBehaviour {
 			return;
 		
 		// A platform is recorded only when moving steeply down onto a nearly flat surface.
-		if(hit.moveDirection.y < (0.9f * -1))
+		if(hit.moveDirection.y < -0.9f)
 			if(hit.normal.y > 0.9f)
 				activePlatform = hit.collider.transform;
 	}

@@ -16,9 +16,9 @@ public class RotateRandomlyOverTime : MonoBehaviour {
 	public virtual void Awake() {
 		// Each axis gets a fixed spin rate between -range and range; range 30 gives up to 30
 		// degrees per second.
-		RandomSpinX = Random.Range(range * -1, range);
-		RandomSpinY = Random.Range(range * -1, range);
-		RandomSpinZ = Random.Range(range * -1, range);
+		RandomSpinX = Random.Range(-range, range);
+		RandomSpinY = Random.Range(-range, range);
+		RandomSpinZ = Random.Range(-range, range);
 		thisTransform = transform;
 	}
 	
