@@ -19,7 +19,7 @@ public class ActivateObjectTrigger : MonoBehaviour
 		{
 			print("active transform trigger found player");
             for (int i = 0; i < targetsToActivate.Length; i++) { targetsToActivate[i].SetActiveRecursively(true); }
-            for (int i1 = 0; i1 < targetsToDeactivate.Length; i1++) { targetsToDeactivate[i1].SetActiveRecursively(false); }
+            for (int i = 0; i < targetsToDeactivate.Length; i++) { targetsToDeactivate[i].SetActiveRecursively(false); }
 			// Turning this trigger off keeps it from toggling the targets again on later steps.
 			this.gameObject.active = false;
 		}

@@ -37,8 +37,8 @@ public class CameraScrolling : MonoBehaviour {
 		// Restore the old target's saved interpolation before switching, because
 		// savedInterpolationSetting only ever holds one target's value.
 		if(target) {
-			var rigidBody3 = (Rigidbody)target.GetComponent(typeof(Rigidbody));
-			if (rigidBody3) rigidBody3.interpolation = savedInterpolationSetting;
+			var oldRigidBody = (Rigidbody)target.GetComponent(typeof(Rigidbody));
+			if (oldRigidBody) oldRigidBody.interpolation = savedInterpolationSetting;
 		}
 		
 		target = newTarget;

@@ -21,9 +21,9 @@ public class EndingTriggerScript : MonoBehaviour {
 	
 	public virtual void Update() {
 		// Tracks only the camera's x; y and z stay put.
-		float rotProp = cam.transform.position.x;
+		float cameraX = cam.transform.position.x;
 		Vector3 pos = transform.position;
-		pos.x = rotProp;
+		pos.x = cameraX;
 		transform.position = pos;
 	}
 	

@@ -75,9 +75,9 @@ public class PlatformerController : MonoBehaviour {
 	// don't need to keep both files in memory
 	public string currentAnimation;
 	
-	public void ForceJump(float speeed) {
+	public void ForceJump(float speed) {
 		jump.lastButtonTime = Time.time;
-		movement.verticalSpeed = speeed;
+		movement.verticalSpeed = speed;
 		jump.forceJumpLastJump = true;
 		jump.jumping = true;
 	}
@@ -304,16 +304,13 @@ public class PlatformerController : MonoBehaviour {
 		
 		float verticalScaleAxis = Input.GetAxisRaw ("Vertical");
 		bool scaleChanged = false;
-		bool scaleIsSmall = false;
-		float temp = 0;
 		
 		
 		// grow
 		if(verticalScaleAxis == 1) {
 			// check that we won't hit the max level constraint
-			if((levels.transform.localScale.x ) > worldScaleMin && !GrowthWillCollide()) {
+			if(levels.transform.localScale.x > worldScaleMin && !GrowthWillCollide()) {
 				
-				float oldScale = levels.transform.localScale.x;
 				levels.transform.localScale = levels.transform.localScale * scaleBigRate;
 				scaleChange = scaleBigRate;
 				scaleChanged = true;
