@@ -58,7 +58,7 @@ public class PropTests
 		Host.Step();
 		Vector3 rates = new Vector3(spinner.RandomSpinX, spinner.RandomSpinY, spinner.RandomSpinZ);
 		foreach (float rate in new[] { rates.x, rates.y, rates.z }) Assert.InRange(rate, -30, 30);
-		Assert.Equal(Quaternion.Euler(rates * 0.02f), spinner.transform.rotation);
+		Assert.Equal(Quaternion.Euler(rates * Time.deltaTime), spinner.transform.rotation);
 	}
 
 	[Fact]
